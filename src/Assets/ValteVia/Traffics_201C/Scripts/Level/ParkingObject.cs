@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ParkingObject : MonoBehaviour
+{
+	public bool reversePark;
+}

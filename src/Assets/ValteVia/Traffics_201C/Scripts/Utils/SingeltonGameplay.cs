@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class SingeltonGameplay<T> : SingeltonBase<T> where T : MonoBehaviour
+{
+}

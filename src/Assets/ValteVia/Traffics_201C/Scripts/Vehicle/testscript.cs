@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class testscript : MonoBehaviour
+{
+	public Transform EmptyBody;
+}
