@@ -102,8 +102,11 @@ public class HudTests
 		hud.OnClickOk();
 		Assert.False(hud.LevelObjectivesContainer.gameObject.activeSelf);
 		Assert.True(WheelControllerGenericNew.curStatus.engine);
-		Engine.RunFrames(50);
+		Engine.RunFrames(60);
 		Assert.Equal("0 : 01", hud.timerLabel.text);
+		hud.time = 59.7f;
+		Engine.RunFrames(1);
+		Assert.Equal("0 : 59", hud.timerLabel.text);
 	}
 
 	[Fact]
@@ -250,8 +253,8 @@ public class HudTests
 		hud.OnClickOk();
 		hud.onPressAccelerateForward(true);
 		UserPrefs.ShowReverseError = true;
-		Engine.RunFrames(50);
-		Assert.Equal("1 : 49", hud.timerLabel.text);
+		Engine.RunFrames(60);
+		Assert.Equal("1 : 48", hud.timerLabel.text);
 		Assert.Equal("5", hud.numberOfHits.text);
 		Assert.True(hud.Reverselbl.gameObject.activeSelf);
 		Begin(Constants.GAME_MODE.FUNMODE);

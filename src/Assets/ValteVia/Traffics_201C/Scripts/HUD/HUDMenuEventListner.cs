@@ -353,13 +353,13 @@ public class HUDMenuEventListner : MonoBehaviour {
 				time -= Time.deltaTime;
 				if(time > 0)
 				{
-					timerLabel.text = string.Format( "{0:0} : {1:00}", Mathf.Floor(time / 60), (time % 60));
+					timerLabel.text = string.Format( "{0:0} : {1:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60));
 				}
 			}
 			else if(Constants.GameMode != Constants.GAME_MODE.FUNMODE)
 			{
 				time += Time.deltaTime;
-				timerLabel.text = string.Format( "{0:0} : {1:00}", Mathf.Floor(time / 60), (time % 60));
+				timerLabel.text = string.Format( "{0:0} : {1:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60));
 			}
 		}
 		
@@ -1233,7 +1233,7 @@ public class HUDMenuEventListner : MonoBehaviour {
         }
 
         ObjectivesLabels[0].text = "Level Time: " +
-                                  string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), (time % 60));
+                                  string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60));
 
         float multplyHitnum = levelDataHUD.levelProperties.numberOfHits;
 
