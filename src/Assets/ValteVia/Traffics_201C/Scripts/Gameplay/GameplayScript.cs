@@ -9,19 +9,19 @@ public class GameplayScript : SingeltonGameplay<GameplayScript>
 	public int CurrentParkingNumber;
 	public bool cameraAnimating;
 
-	float DistanceToParking()
+	public Vector3 CarToParking()
 	{
-		return (levelData.levelProperties.ParkingObjects[CurrentParkingNumber].transform.position - Car_WCGN.transform.position).magnitude;
+		return levelData.levelProperties.ParkingObjects[CurrentParkingNumber].transform.position - Car_WCGN.transform.position;
 	}
 
 	public int ParkingPrecision
 	{
-		get { return (int)Mathf.Clamp(100 - DistanceToParking() * 20, 0, 100); }
+		get { return (int)Mathf.Clamp(100 - CarToParking().magnitude * 20, 0, 100); }
 	}
 
 	public bool hasVehicleEntered
 	{
-		get { return DistanceToParking() < 2; }
+		get { return CarToParking().magnitude < 2; }
 	}
 
 	public bool ifCameraAnimationTrue()

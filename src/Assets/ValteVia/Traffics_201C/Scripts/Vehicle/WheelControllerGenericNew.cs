@@ -22,8 +22,7 @@ public class WheelControllerGenericNew : MonoBehaviour
 
 	void Update()
 	{
-		GameplayScript gameplay = SingeltonGameplay<GameplayScript>.Instance;
-		Vector3 toParking = gameplay.levelData.levelProperties.ParkingObjects[gameplay.CurrentParkingNumber].transform.position - transform.position;
+		Vector3 toParking = SingeltonGameplay<GameplayScript>.Instance.CarToParking();
 		CarTopArrow.transform.localEulerAngles = new Vector3(0, Mathf.Atan2(toParking.x, toParking.z) * Mathf.Rad2Deg - transform.localEulerAngles.y, 0);
 	}
 
