@@ -32,7 +32,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 	
     private int lightsposition = 1;
     private int gearposition = 1;
-	private int count=1;
+	private int cameraView=1;
 	
 	public static bool isTutorialShown;
 	public static bool isReverse;
@@ -691,7 +691,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 	{
         SingeltonGameplay<GameplayScript>.Instance.vehicleCameraController.smoothFollow.distance = 32;
         CarEmptyBody.transform.localRotation = Quaternion.Euler(85.0f, 0.0f, 0.0f);
-		count = 0;
+		cameraView = 0;
 	}
 
     public void onClickCameraButton()
@@ -701,8 +701,8 @@ public class HUDMenuEventListner : MonoBehaviour {
             return;
         }
 		SingeltonGameplay<GameplayScript>.Instance.vehicleCameraController.smoothFollow.distanceToSubtract = 0;
-        count++;
-        switch (count)
+        cameraView++;
+        switch (cameraView)
         {
             case 1: // Behind view
 				SingeltonGameplay<GameplayScript>.Instance.vehicleCameraController.mode = EVP.VehicleCameraController.Mode.SmoothFollow;
@@ -757,7 +757,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 					CarEmptyBody.transform.localRotation = Quaternion.Euler(65.0f, 0.0f, 0.0f);
 				}
 				
-                count = 0;
+                cameraView = 0;
                 break;
         }
 	}
