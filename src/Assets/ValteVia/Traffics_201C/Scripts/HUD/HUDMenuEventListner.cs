@@ -1235,17 +1235,17 @@ public class HUDMenuEventListner : MonoBehaviour {
         ObjectivesLabels[0].text = "Level Time: " +
                                   string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60));
 
-        float multplyHitnum = levelDataHUD.levelProperties.numberOfHits;
+        float hitsAllowed = levelDataHUD.levelProperties.numberOfHits;
 
         if (Constants.GameMode == Constants.GAME_MODE.EASYMODE)
         {
-            multplyHitnum = multplyHitnum * 2;
+            hitsAllowed = hitsAllowed * 2;
         }
         else if (Constants.GameMode == Constants.GAME_MODE.REALISTIC_MODE)
         {
-            multplyHitnum = multplyHitnum * 3;
+            hitsAllowed = hitsAllowed * 3;
         }
-        ObjectivesLabels[2].text = "Hits allowed: " + (multplyHitnum);
+        ObjectivesLabels[2].text = "Hits allowed: " + (hitsAllowed);
 
         ObjectivesLabels[3].text = "Total Zones: " + (levelDataHUD.levelProperties.TotalParkings);
 
