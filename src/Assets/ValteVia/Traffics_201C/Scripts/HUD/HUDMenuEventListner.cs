@@ -531,7 +531,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 	{
         if (ShowPrecisionBool)
         {
-            lblPrecisionValue.text = (SingeltonGameplay<GameplayScript>.Instance.ParkingPrecision).ToString();
+            lblPrecisionValue.text = SingeltonGameplay<GameplayScript>.Instance.ParkingPrecision.ToString();
             if (SingeltonGameplay<GameplayScript>.Instance.ParkingPrecision < 50)
             {
                 lblPrecisionValue.color = Color.red;
@@ -659,7 +659,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 		}
 		
 		lights[lightsposition-1].SetActive(true);
-		target.GetComponent<EVP.VehicleVisuals>().EnableHeadLights((lightsposition > 1)?true:false, lightsposition);
+		target.GetComponent<EVP.VehicleVisuals>().EnableHeadLights(lightsposition > 1, lightsposition);
 	}
 	
 	public void onClickSeatBelt() {
@@ -1245,9 +1245,9 @@ public class HUDMenuEventListner : MonoBehaviour {
         {
             hitsAllowed = hitsAllowed * 3;
         }
-        ObjectivesLabels[2].text = "Hits allowed: " + (hitsAllowed);
+        ObjectivesLabels[2].text = "Hits allowed: " + hitsAllowed;
 
-        ObjectivesLabels[3].text = "Total Zones: " + (levelDataHUD.levelProperties.TotalParkings);
+        ObjectivesLabels[3].text = "Total Zones: " + levelDataHUD.levelProperties.TotalParkings;
 
 
 		if(Constants.GameMode == Constants.GAME_MODE.FUNMODE)
